@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class LookAtPlayer : MonoBehaviour
 {
-    private Transform player;
+    [SerializeField] private Transform player;
     [SerializeField] private Collider cranchioCollider;
     [SerializeField] private Rigidbody rb;
 
