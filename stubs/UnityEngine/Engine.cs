@@ -34,7 +34,7 @@ namespace UnityEngine
         /// </summary>
         public static double Now { get; private set; }
 
-        public static bool QuitRequested { get; internal set; }
+        public static bool QuitRequested { get; set; }
 
         public static void SetAxis(string axisName, float value)
         {
