@@ -46,7 +46,8 @@ public static class Program
     {
         string axis = string.Join(" ", args.SkipLast(1));
         GameObject target = args.Length > 0 ? Find(args[0]) : null;
-        GameObject other = Find(args.Length > 1 ? args[1] : "Player");
+        string otherName = args.Length > 1 ? args[1] : "Player";
+        GameObject other = Find(otherName);
         switch (command)
         {
             case "wait" when args.Length == 1 && float.TryParse(args[0], out float seconds) && seconds >= 0:
@@ -72,9 +73,9 @@ public static class Program
                 button.Invoke(script, null);
                 break;
             case "touch" or "leave" or "show" when args.Length == 1 || args.Length == 2 && command != "show":
-                if (target == null || other == null)
+                if (target == null || other == null && command != "show")
                 {
-                    return "No object named " + (target == null ? args[0] : args[1]) + ".";
+                    return "No object named " + (target == null ? args[0] : otherName) + ".";
                 }
                 if (command == "show")
                 {
@@ -83,8 +84,8 @@ public static class Program
                 (command == "touch" ? (Action<GameObject, GameObject>)Engine.Touch : Engine.Leave)(target, other);
                 break;
             default:
-                return "Unknown command: " + string.Join(" ", args.Prepend(command))
-                    + " (wait SECONDS, key KEY, axis NAME VALUE, click BUTTON, touch NAME [OTHER], leave NAME [OTHER], show NAME)";
+                return "Not understood: " + string.Join(" ", args.Prepend(command))
+                    + " (commands: wait SECONDS, key KEY, axis NAME VALUE, click BUTTON, touch NAME [OTHER], leave NAME [OTHER], show NAME)";
         }
         Engine.Frame();
         return null;
