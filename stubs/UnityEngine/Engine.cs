@@ -81,13 +81,15 @@ namespace UnityEngine
                 starting.ForEach(c => Send(c, message));
             }
 
+            // The components of active objects, once a frame; those added from here on wait for Start.
+            List<Component> live = objects.Where(o => o.activeSelf).SelectMany(o => o.components).ToList();
             if (Time.timeScale != 0)
             {
-                Live().ForEach(c => Send(c, "FixedUpdate"));
-                Live().OfType<Rigidbody>().ToList().ForEach(body => body.Step());
+                live.ForEach(c => Send(c, "FixedUpdate"));
+                live.OfType<Rigidbody>().ToList().ForEach(body => body.Step());
             }
-            Live().ForEach(c => Send(c, "Update"));
-            Live().OfType<NavMeshAgent>().ToList().ForEach(agent => agent.Move());
+            live.ForEach(c => Send(c, "Update"));
+            live.OfType<NavMeshAgent>().ToList().ForEach(agent => agent.Move());
 
             foreach (Coroutine coroutine in coroutines.ToList())
             {
@@ -172,11 +174,6 @@ namespace UnityEngine
         {
             a.components.ToList().ForEach(c => Send(c, message, b.GetComponent<Collider>()));
             b.components.ToList().ForEach(c => Send(c, message, a.GetComponent<Collider>()));
-        }
-
-        private static List<Component> Live()
-        {
-            return objects.Where(o => o.activeSelf).SelectMany(o => o.components).ToList();
         }
     }
 }
