@@ -87,9 +87,8 @@ public class Bell : MonoBehaviour
             {
                 refillRoutine = StartCoroutine(RefillSafeZonePoints());
             }
+            AudioManager.inst.AudioList[3].Play();
         }
-
-        AudioManager.inst.AudioList[3].Play();
     }
 
     private void OnTriggerExit(Collider other)

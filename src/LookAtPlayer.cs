@@ -26,8 +26,8 @@ public class LookAtPlayer : MonoBehaviour
 
             anim.SetBool("standUp", true);
             anim.SetBool("crouch", false);
+            AudioManager.inst.AudioList[10].Play();
         }
-        AudioManager.inst.AudioList[10].Play();
     }
 
     private System.Collections.IEnumerator OnTriggerExit(Collider other)

@@ -9,6 +9,8 @@ public class SafeZone : MonoBehaviour
     /// coroutine.
     /// </summary>
     private HashSet<PlayerOxygen> playersInZone = new HashSet<PlayerOxygen>();
+    // Each listed player's refill coroutine, stopped when the player leaves.
+    private Dictionary<PlayerOxygen, Coroutine> refills = new Dictionary<PlayerOxygen, Coroutine>();
 
     [SerializeField] private int oxygenRefillRate = 8;
     [SerializeField] private float refillInterval = 1f;
@@ -19,7 +21,7 @@ public class SafeZone : MonoBehaviour
         if (player != null && !playersInZone.Contains(player))
         {
             playersInZone.Add(player);
-            StartCoroutine(RefillOxygen(player));
+            refills[player] = StartCoroutine(RefillOxygen(player));
             Debug.Log("Player entered SafeZone, starting oxygen refill.");
         }
     }
@@ -29,15 +31,17 @@ public class SafeZone : MonoBehaviour
         PlayerOxygen player = other.GetComponent<PlayerOxygen>();
         if (player != null)
         {
-            playersInZone.Remove(player);
+            if (playersInZone.Remove(player))
+            {
+                StopCoroutine(refills[player]);
+            }
             Debug.Log("Player exited SafeZone, stopping oxygen refill.");
         }
     }
 
     private IEnumerator RefillOxygen(PlayerOxygen player)
     {
-        // The first refill is immediate on entry. Leaving removes the player, which ends the loop
-        // at its next check.
+        // The first refill is immediate on entry. Leaving removes the player and stops the loop.
         while (playersInZone.Contains(player))
         {
             // The default of 8 per second against a drain of 1 gives a net gain of 7 per second,

@@ -130,6 +130,14 @@ public class JobTests : SceneTest
         Leave("Bell");
         Wait(2);
         Assert.Equal(63, Oxygen().currentOxygen);
+
+        // Back inside before the last refill's wait ends: still one refill a second.
+        Touch("Bell");
+        Wait(0.5f);
+        Leave("Bell");
+        Touch("Bell");
+        Wait(1);
+        Assert.Equal(86, Oxygen().currentOxygen);
     }
 
     [Fact]

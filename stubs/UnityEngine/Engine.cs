@@ -123,6 +123,11 @@ namespace UnityEngine
             return coroutine;
         }
 
+        internal static void StopCoroutine(Coroutine coroutine)
+        {
+            coroutines.Remove(coroutine);
+        }
+
         /// <summary>
         /// Sends a message to a script that declares it, public or private; an IEnumerator one runs
         /// as a coroutine. An exception is logged, as Unity does, and the frame goes on.

@@ -116,6 +116,11 @@ namespace UnityEngine
             return Engine.StartCoroutine(this, routine);
         }
 
+        public void StopCoroutine(Coroutine routine)
+        {
+            Engine.StopCoroutine(routine);
+        }
+
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
             StartCoroutine(Repeat(methodName, time, repeatRate));
