@@ -18,7 +18,7 @@ public class Enemymovement : MonoBehaviour
     {
         navMeshAgent = GetComponent<UnityEngine.AI.NavMeshAgent>();
         SetRandomTargetPosition();
-        StartCoroutine(SwitchToPlayerEvery40Seconds());
+        StartCoroutine(SwitchToPlayerEvery20Seconds());
         navMeshAgent.updateUpAxis = false;
     }
 
@@ -80,12 +80,11 @@ public class Enemymovement : MonoBehaviour
         }
     }
 
-    private IEnumerator SwitchToPlayerEvery40Seconds()
+    private IEnumerator SwitchToPlayerEvery20Seconds()
     {
         while (true)
         {
-            // Each cycle is 15 s of wandering, then 5 s of chasing, for 20 s per loop regardless
-            // of the method name.
+            // Each cycle is 15 s of wandering, then 5 s of chasing, for 20 s per loop.
             yield return new WaitForSeconds(15f);  // Aspetta 15 secondi
 
             chasingPlayer = true;  // Cambia comportamento per seguire il giocatore
