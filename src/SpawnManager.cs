@@ -70,7 +70,6 @@ public class SpawnManager : MonoBehaviour
         float y = Random.Range(min.y, max.y);
         float z = Random.Range(min.z, max.z);
 
-        Vector3 posizioneCasuale = new Vector3(x, y, z);
-        return posizioneCasuale;
+        return new Vector3(x, y, z);
     }
 }
