@@ -5,9 +5,9 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test per job, through the scenes that the example builds.
+/// One test per part of the game, through the scenes that the example builds.
 /// </summary>
-public class JobTests : SceneTest
+public class GameplayTests : SceneTest
 {
     [Fact]
     public void MainMenuFreesTheCursorStartsTheGameAndExits()
